@@ -203,8 +203,9 @@ namespace ScenseBase
             else if (treeViewModel.SelectedNode.Parent != null && treeViewModel.SelectedNode.Parent.Parent == null)
             {
                 ImageCom.delSecondNode(Convert.ToInt32(treeViewModel.SelectedNode.Name));
+                TreeNode t_parent = treeViewModel.SelectedNode.Parent;
                 treeViewModel.SelectedNode.Parent.Nodes.Remove(treeViewModel.SelectedNode);
-                treeViewModel.SelectedNode = treeViewModel.SelectedNode.Parent;
+                treeViewModel.SelectedNode = t_parent;
             }
         }
 
@@ -213,7 +214,7 @@ namespace ScenseBase
         {
             
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
-            openFileDialog1.InitialDirectory = m_systemset.getscene().getAppPath() + @"\product\xjpg"; 
+            openFileDialog1.InitialDirectory = m_systemset.getscene().getAppPath() + @"/product/xjpg"; 
             openFileDialog1.Filter = "JPG文件|*.jpg|PNG文件|*.png|所有文件|*.*";
             openFileDialog1.RestoreDirectory = false;
             if (openFileDialog1.ShowDialog() == DialogResult.OK )
@@ -310,7 +311,7 @@ namespace ScenseBase
                 }
                 if (ds.Tables.Count > 0)
                 {
-                    string t_filepath = Application.StartupPath + @"\product\xjpg\";
+                    string t_filepath = Application.StartupPath + @"/product/xjpg/";
                     panelModelimg.Controls.Clear();
                     PictureBox t_pb = new PictureBox();
                     t_pb.Width = 80;
@@ -342,15 +343,15 @@ namespace ScenseBase
                         List<KeyValuePair<string, string>> tags = new List<KeyValuePair<string, string>>();
                         string imgFilePath = "";
                         //dwg路径
-                        imgFilePath = Application.StartupPath + @"\product\models\" + dr["PartsNumber"].ToString() + ".dwg";
+                        imgFilePath = Application.StartupPath + @"/product/models/" + dr["PartsNumber"].ToString() + ".dwg";
                         if (!File.Exists(imgFilePath))
                         {
                             //png路径
-                            imgFilePath = Application.StartupPath + @"\product\models\" + dr["PartsNumber"].ToString() + ".png";
+                            imgFilePath = Application.StartupPath + @"/product/models/" + dr["PartsNumber"].ToString() + ".png";
                             if (!File.Exists(imgFilePath))
                             {
                                 //jpg路径
-                                imgFilePath = Application.StartupPath + @"\product\maps\" + dr["PartsNumber"].ToString() + ".jpg";
+                                imgFilePath = Application.StartupPath + @"/product/maps/" + dr["PartsNumber"].ToString() + ".jpg";
                             }
                         }
 
@@ -449,10 +450,10 @@ namespace ScenseBase
             List<string> doorresources = new List<string>();
             string app = m_systemset.getscene().getAppPath();
 
-            if (Directory.Exists(app + "\\product\\dwg") == false)
+            if (Directory.Exists(app + "/product/dwg") == false)
                 return;
 
-            string[] allfile = Directory.GetFiles(app + "\\product\\dwg");
+            string[] allfile = Directory.GetFiles(app + "/product/dwg");
             foreach (string filepath in allfile)
             {
                 if (filepath.EndsWith(".jpg"))
@@ -463,7 +464,7 @@ namespace ScenseBase
             for (int i = 0; i < doorresources.Count; i++)
             {
                 TreeNode node = new TreeNode();
-                int last = doorresources[i].LastIndexOf("\\");
+                int last = doorresources[i].LastIndexOf(Path.DirectorySeparatorChar);
                 int lastlast = doorresources[i].LastIndexOf(".");
                 string name = doorresources[i].Substring(last + 1, lastlast - last - 1);
                 node.Name = name;
@@ -571,12 +572,12 @@ namespace ScenseBase
             node.Text = textBoxnewdoorname.Text;
             treeViewdoor.Nodes.Add(node);
             //复制
-            if (Directory.Exists(m_systemset.getscene().getAppPath() + "\\product\\dwg\\") == false)
+            if (Directory.Exists(m_systemset.getscene().getAppPath() + "/product/dwg/") == false)
             {
-                Directory.CreateDirectory(m_systemset.getscene().getAppPath() + "\\product\\dwg\\");
+                Directory.CreateDirectory(m_systemset.getscene().getAppPath() + "/product/dwg/");
             }
-            File.Copy(textBoxnewdoordwgpath.Text, m_systemset.getscene().getAppPath() + "\\product\\dwg\\" + textBoxnewdoorname.Text + ".dwg",true);
-            File.Copy(textBoxnewdoorjpgpath.Text, m_systemset.getscene().getAppPath() + "\\product\\dwg\\" + textBoxnewdoorname.Text + ".jpg",true);
+            File.Copy(textBoxnewdoordwgpath.Text, m_systemset.getscene().getAppPath() + "/product/dwg/" + textBoxnewdoorname.Text + ".dwg",true);
+            File.Copy(textBoxnewdoorjpgpath.Text, m_systemset.getscene().getAppPath() + "/product/dwg/" + textBoxnewdoorname.Text + ".jpg",true);
 
             systeminfo sys = m_systemset.getscene().getsysteminfo();
             BuildStruoct s = new BuildStruoct();
@@ -608,8 +609,8 @@ namespace ScenseBase
             systeminfo sys = m_systemset.getscene().getsysteminfo();
             BuildStruoct s = sys.getStructSize(treeViewdoor.SelectedNode.Text);
 
-            string jpgPathto = m_systemset.getscene().getAppPath() + "\\product\\dwg\\";
-            string jpgPathfrom = m_systemset.getscene().getAppPath() + "\\product\\back\\";
+            string jpgPathto = m_systemset.getscene().getAppPath() + "/product/dwg/";
+            string jpgPathfrom = m_systemset.getscene().getAppPath() + "/product/back/";
             if (Directory.Exists(jpgPathfrom) == false)
             {
                 Directory.CreateDirectory(jpgPathfrom);
@@ -803,7 +804,7 @@ namespace ScenseBase
             panelcolorstylecolor.BackColor = c.m_Color;
             if (c.m_pic != "")
             {
-                string picpath = m_systemset.getscene().getAppPath() + "\\product\\jpg\\" + c.m_pic + ".jpg";
+                string picpath = m_systemset.getscene().getAppPath() + "/product/jpg/" + c.m_pic + ".jpg";
                 if (File.Exists(picpath))
                 {
                     textBoxcolorstylepic.Text = c.m_pic;
