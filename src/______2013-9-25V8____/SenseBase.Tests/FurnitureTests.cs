@@ -112,7 +112,7 @@ namespace ScenseBase.Tests
             using (Ui ui = new Ui())
             {
                 Ui.AnswerForm("textBoxName", "厨具");
-                ui.Get<ToolStripMenuItem>("ToolStripMenuItemAddNode1").PerformClick();
+                ui.Click("ToolStripMenuItemAddNode1");
                 Assert.Equal(new[] { "厨具" }, Ui.Texts(ui.Get<TreeView>("treeViewModel").Nodes));
 
                 ui.Start();
@@ -128,7 +128,7 @@ namespace ScenseBase.Tests
                 ImageCom.AddRootNode("灯具");
                 ui.Start();
                 Ui.AnswerForm("textBoxName", "台灯");
-                ui.Get<ToolStripMenuItem>("ToolStripMenuItemAddNode2").PerformClick();
+                ui.Click("ToolStripMenuItemAddNode2");
 
                 ui.Start();
                 Assert.Equal(new[] { "台灯" }, Ui.Texts(ui.Get<TreeView>("treeViewModel").Nodes[0].Nodes));
@@ -153,7 +153,7 @@ namespace ScenseBase.Tests
                         ((TextBox)dialog.Controls.Find(box[0], true)[0]).Text = box[1];
                     ((Button)dialog.Controls.Find("buttonOK", true)[0]).PerformClick();
                 });
-                ui.Get<ToolStripMenuItem>("ToolStripMenuItemAddModel").PerformClick();
+                ui.Click("ToolStripMenuItemAddModel");
                 Assert.Equal(new[] { "新吊灯" }, Shown(ui));
 
                 ui.Start();
@@ -173,10 +173,10 @@ namespace ScenseBase.Tests
                 ui.Start();
                 ui.Select("treeViewModel", "灯具");
                 Ui.AnswerForm("textBoxName", "照明");
-                ui.Get<ToolStripMenuItem>("ToolStripMenuItemModifyNode").PerformClick();
+                ui.Click("ToolStripMenuItemModifyNode");
                 ui.Select("treeViewModel", "照明/吊灯");
                 Ui.AnswerForm("textBoxName", "壁灯");
-                ui.Get<ToolStripMenuItem>("ToolStripMenuItemModifyNode").PerformClick();
+                ui.Click("ToolStripMenuItemModifyNode");
 
                 ui.Start();
                 ui.Select("treeViewModel", "照明/壁灯");
@@ -190,10 +190,10 @@ namespace ScenseBase.Tests
             {
                 ImageCom.AddRootNode("家具");
                 Lamp(ui);
-                ui.Get<ToolStripMenuItem>("ToolStripMenuItemDel").PerformClick();
+                ui.Click("ToolStripMenuItemDel");
                 Assert.Equal(new[] { "家具", "灯具" }, Ui.Texts(ui.Get<TreeView>("treeViewModel").Nodes));
                 ui.Select("treeViewModel", "灯具");
-                ui.Get<ToolStripMenuItem>("ToolStripMenuItemDel").PerformClick();
+                ui.Click("ToolStripMenuItemDel");
                 Assert.Null(Part("d1"));
 
                 ui.Start();

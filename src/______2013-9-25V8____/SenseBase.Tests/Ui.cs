@@ -42,6 +42,8 @@ namespace ScenseBase.Tests
         public void Dispose()
         {
             form.Close();
+            m_answers.ForEach(t => t.Dispose());
+            m_answers.Clear();
         }
 
         public T Get<T>(string name)
@@ -66,14 +68,29 @@ namespace ScenseBase.Tests
             Application.DoEvents();
         }
 
-        public void Click(string button)
+        //点击按钮, 菜单项或面板; 之前准备的回答都要用上, 否则对话框没有弹出.
+        //hidden: 设计中隐藏的按钮, 直接引发其 Click
+        public void Click(string name, bool hidden = false)
         {
-            Get<Button>(button).PerformClick();
+            object item = Field(form, name);
+            if (item is Button && !hidden)
+                ((Button)item).PerformClick();
+            else if (item is ToolStripItem)
+                ((ToolStripItem)item).PerformClick();
+            else
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item, new object[] { EventArgs.Empty });
+            Assert.Empty(m_answers);
         }
 
         public void Text(string textbox, string text)
         {
             Get<TextBox>(textbox).Text = text;
+        }
+
+        //点击面板等没有 PerformClick 的控件
+        public void Press(string control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Get<Control>(control), new object[] { EventArgs.Empty });
         }
 
         public string Text(string textbox)
@@ -101,19 +118,23 @@ namespace ScenseBase.Tests
             return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
         }
 
-        //弹出的模态窗口出现并载入完成(Mono 的文件对话框在后台读目录)后交给 fill 回答
-        public static void Answer(Action<Form> fill)
+        //弹出的模态窗口出现并就绪后交给 fill 回答
+        static System.Collections.Generic.List<Timer> m_answers = new System.Collections.Generic.List<Timer>();
+
+        public static void Answer(Action<Form> fill, Func<Form, bool> ready = null)
         {
             Timer timer = new Timer();
+            m_answers.Add(timer);
             timer.Interval = 100;
             int seen = 0;
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (dialog == null || ++seen < 5)
+                if (dialog == null || (ready != null && !ready(dialog)) || ++seen < 3)
                     return;
                 timer.Stop();
                 timer.Dispose();
+                m_answers.Remove(timer);
                 fill(dialog);
             };
             timer.Start();
@@ -130,15 +151,26 @@ namespace ScenseBase.Tests
             });
         }
 
-        //文件对话框: 输入文件路径后打开
+        //文件对话框: 先输入目录进入, 再输入文件打开; 每步都等目录读完 (读目录时点击, Mono 的对话框会卡住).
+        //Mono 在 "c:\\" 这样不存在的初始目录下改用桌面, 桌面目录不存在时直接打开会报错
         public static void AnswerFile(string path)
         {
-            Answer(dialog =>
+            Func<Form, bool> ready = dialog =>
+            {
+                System.Threading.Thread worker = (System.Threading.Thread)Field(Field(Field(dialog, "owner"), "vfs"), "worker");
+                return worker == null || !worker.IsAlive;
+            };
+            Action<Form, string> open = (dialog, text) =>
             {
                 object owner = Field(dialog, "owner");
-                ((ComboBox)Field(owner, "fileNameComboBox")).Text = path;
+                ((ComboBox)Field(owner, "fileNameComboBox")).Text = text;
                 ((Button)Field(owner, "openSaveButton")).PerformClick();
-            });
+            };
+            Answer(dialog =>
+            {
+                Answer(same => open(same, path), ready);
+                open(dialog, Path.GetDirectoryName(path));
+            }, ready);
         }
 
         //颜色对话框: 选中颜色后确定
@@ -163,6 +195,16 @@ namespace ScenseBase.Tests
                 ListBox sizes = (ListBox)Field(owner, "fontsizeListBox");
                 sizes.SelectedIndex = sizes.FindStringExact(size);
                 ((Button)Field(owner, "okButton")).PerformClick();
+            });
+        }
+
+        //消息框: 记下内容后确定
+        public static void AnswerMessage(Action<string> read)
+        {
+            Answer(dialog =>
+            {
+                read((string)Field(dialog, "msgbox_text"));
+                ((Button[])Field(dialog, "buttons"))[0].PerformClick();
             });
         }
 
