@@ -67,11 +67,9 @@ namespace ScenseBase.Tests
             using (Ui ui = new Ui())
             {
                 int furniture = ImageCom.AddRootNode("家具");
-                int sofa = ImageCom.AddSecondNode("沙发", furniture);
-                new ConnAccess().ExecuteSql("insert into TablePartsSubType (PSTypeName,PMTypeID,ParentID) values ('布艺沙发'," + furniture + "," + sofa + ")");
-                int cloth = ImageCom.AddSecondNode("临时", furniture);
-                new ConnAccess().ExecuteSql("update TablePartsSubType set ParentID=" + sofa + " where PSTypeID=" + cloth);
-                ImageCom.AddModel(cloth, "s1", "三人沙发", "200*90*80");
+                ConnAccess sqldata = new ConnAccess();
+                sqldata.ExecuteSql("insert into TablePartsSubType (PSTypeName,PMTypeID,ParentID) values ('布艺沙发'," + furniture + "," + ImageCom.AddSecondNode("沙发", furniture) + ")");
+                ImageCom.AddModel(System.Convert.ToInt32(sqldata.Query("select max(PSTypeID) from TablePartsSubType").Tables[0].Rows[0][0]), "s1", "三人沙发", "200*90*80");
                 Ui.Picture(Ui.App + "/product/xjpg/s1.jpg");
                 Ui.Picture(Ui.App + "/product/models/s1.dwg");
                 int pendant = ImageCom.AddSecondNode("吊灯", ImageCom.AddRootNode("灯具"));
@@ -86,6 +84,8 @@ namespace ScenseBase.Tests
 
                 //家具下的二级分类显示其三级分类的模型
                 ui.Select("treeViewModel", "家具/沙发");
+                Assert.Equal(new[] { "三人沙发" }, Shown(ui));
+                ui.Select("treeViewModel", "家具/沙发/布艺沙发");
                 Assert.Equal(new[] { "三人沙发" }, Shown(ui));
                 ui.Select("treeViewModel", "灯具/吊灯");
                 Assert.Equal(new[] { "地图吊灯" }, Shown(ui));

@@ -15,12 +15,7 @@ namespace ScenseBase
 
         public Dictionary<string, ColorStyle> getColorStyles()
         {
-            Dictionary<string, ColorStyle> styles = new Dictionary<string, ColorStyle>();
-            foreach (ColorStyle c in m_colorstyles)
-            {
-                styles[c.m_name] = c;
-            }
-            return styles;
+            return byname(m_colorstyles, c => c.m_name);
         }
 
         public ColorStyle getColorStyle(string name)

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Xml;
@@ -27,6 +29,17 @@ namespace ScenseBase
             m_node = parent.OwnerDocument.CreateElement(GetType().Name);
             parent.AppendChild(m_node);
             set();
+        }
+
+        //按名称(当前的 m_name)建字典
+        internal static Dictionary<string, T> byname<T>(List<T> items, Func<T, string> name)
+        {
+            Dictionary<string, T> styles = new Dictionary<string, T>();
+            foreach (T item in items)
+            {
+                styles[name(item)] = item;
+            }
+            return styles;
         }
 
         //复制成员, 新对象尚不在文档中

@@ -57,12 +57,7 @@ namespace ScenseBase
 
         public Dictionary<string, HouseStyle> getHouseStyleList()
         {
-            Dictionary<string, HouseStyle> styles = new Dictionary<string, HouseStyle>();
-            foreach (HouseStyle h in m_houses)
-            {
-                styles[h.m_name] = h;
-            }
-            return styles;
+            return byname(m_houses, h => h.m_name);
         }
 
         public HouseStyle getHoueStyle(string name)
