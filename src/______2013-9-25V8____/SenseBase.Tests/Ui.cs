@@ -87,12 +87,6 @@ namespace ScenseBase.Tests
             Get<TextBox>(textbox).Text = text;
         }
 
-        //点击面板等没有 PerformClick 的控件
-        public void Press(string control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Get<Control>(control), new object[] { EventArgs.Empty });
-        }
-
         public string Text(string textbox)
         {
             return Get<TextBox>(textbox).Text;
@@ -118,9 +112,10 @@ namespace ScenseBase.Tests
             return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
         }
 
-        //弹出的模态窗口出现并就绪后交给 fill 回答
+        //准备好而还没用上的回答
         static System.Collections.Generic.List<Timer> m_answers = new System.Collections.Generic.List<Timer>();
 
+        //弹出的模态窗口出现并就绪后交给 fill 回答
         public static void Answer(Action<Form> fill, Func<Form, bool> ready = null)
         {
             Timer timer = new Timer();
