@@ -40,16 +40,16 @@ namespace ScenseBase.Tests
                 //打印页面样式一组在设计中隐藏 (groupBox12.Visible = false)
                 foreach (string button in FontButtons)
                 {
-                    Ui.AnswerFont("DejaVu Serif", "14");
+                    Ui.AnswerFont("WenQuanYi Micro Hei", "14");
                     ui.Click(button, true);
                 }
-                Assert.All(Fonts, font => Assert.Equal("DejaVu Serif", ui.Text("textBox" + font)));
+                Assert.All(Fonts, font => Assert.Equal("WenQuanYi Micro Hei", ui.Text("textBox" + font)));
                 Assert.All(FontSizes, size => Assert.Equal("14", ui.Text(size)));
                 ui.Click("buttonstandardsave");
 
                 ui.Start();
                 ui.Tab(3);
-                Assert.All(Fonts, font => Assert.Equal("DejaVu Serif", ui.Text("textBox" + font)));
+                Assert.All(Fonts, font => Assert.Equal("WenQuanYi Micro Hei", ui.Text("textBox" + font)));
                 Assert.All(FontSizes, size => Assert.Equal("14", ui.Text(size)));
             }
         }
