@@ -72,24 +72,30 @@ namespace ScenseBase.Tests
             }
         }
 
+        //从文件对话框选 dwg 和 jpg, 填写尺寸后添加推拉门
+        static void AddDoor(Ui ui)
+        {
+            Ui.Picture(Ui.App + "/product/files/a.jpg");
+            File.WriteAllText(Ui.App + "/product/files/a.dwg", "dwg");
+            ui.Tab(1);
+            ui.Text("textBoxnewdoorname", "推拉门");
+            Ui.AnswerFile(Ui.App + "/product/files/a.dwg");
+            ui.Click("buttonnewdoordwgfind");
+            Ui.AnswerFile(Ui.App + "/product/files/a.jpg");
+            ui.Click("buttonnewdoorjpgfind");
+            ui.Text("textBoxnewdoorwidth", "1500");
+            ui.Text("textBoxnewdoorthickness", "100");
+            ui.Text("textBoxnewdoorheight", "2000");
+            ui.Text("textBoxtextBoxGroundHeigth2", "0");
+            ui.Click("buttonnewdooradd");
+        }
+
         [Fact]
         public void AddsDoorFromDwgAndJpgSaved()
         {
             using (Ui ui = new Ui())
             {
-                Ui.Picture(Ui.App + "/product/files/a.jpg");
-                File.WriteAllText(Ui.App + "/product/files/a.dwg", "dwg");
-                ui.Tab(1);
-                ui.Text("textBoxnewdoorname", "推拉门");
-                Ui.AnswerFile(Ui.App + "/product/files/a.dwg");
-                ui.Click("buttonnewdoordwgfind");
-                Ui.AnswerFile(Ui.App + "/product/files/a.jpg");
-                ui.Click("buttonnewdoorjpgfind");
-                ui.Text("textBoxnewdoorwidth", "1500");
-                ui.Text("textBoxnewdoorthickness", "100");
-                ui.Text("textBoxnewdoorheight", "2000");
-                ui.Text("textBoxtextBoxGroundHeigth2", "0");
-                ui.Click("buttonnewdooradd");
+                AddDoor(ui);
                 Assert.Equal("dwg", File.ReadAllText(Ui.App + "/product/dwg/推拉门.dwg"));
                 Assert.True(File.Exists(Ui.App + "/product/dwg/推拉门.jpg"));
 
@@ -97,6 +103,20 @@ namespace ScenseBase.Tests
                 ui.Tab(1);
                 ui.Select("treeViewdoor", "推拉门");
                 Assert.Equal(new[] { "1500", "100", "2000", "0" }, Sizes(ui));
+            }
+        }
+
+        //发布时没有 product/dwg: 第一个添加的门窗不重启也能显示并修改尺寸
+        [Fact]
+        public void DoorAddedWithoutDwgFolderShowsAndChangesItsSizes()
+        {
+            using (Ui ui = new Ui())
+            {
+                AddDoor(ui);
+                Assert.Equal(new[] { "1500", "100", "2000", "0" }, Sizes(ui));
+                ui.Text("textBoxdoorheight", "2200");
+                ui.Click("buttondoorset");
+                Assert.Equal(2200, new Scense().getsysteminfo().getStructSize("推拉门").m_length);
             }
         }
 

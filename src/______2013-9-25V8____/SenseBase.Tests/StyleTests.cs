@@ -93,6 +93,23 @@ namespace ScenseBase.Tests
             }
         }
 
+        //在房间不同的两个样式间切换, 各列出自己的房间
+        [Fact]
+        public void SwitchesBetweenStylesWhoseRoomsDiffer()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Tab(2);
+                ui.Click("buttonstylenew");
+                ui.Select("treeViewcolorstyle", "卧室");
+                ui.Click("buttongroundstyledel");
+                ui.Select("treeViewstyle", "默认样式");
+                Assert.Equal(new[] { "客厅", "卧室" }, Rooms(ui));
+                ui.Select("treeViewstyle", "样式1");
+                Assert.Equal(new[] { "客厅" }, Rooms(ui));
+            }
+        }
+
         [Fact]
         public void DeletesStyleButNeverTheLastOne()
         {
@@ -153,6 +170,34 @@ namespace ScenseBase.Tests
                 Assert.Equal(Color.Orange.ToArgb(), Argb(ui, "panelcolorstylecolor"));
                 Assert.Equal("木纹", ui.Text("textBoxcolorstylepic"));
                 Assert.Equal(pattern, ui.Get<PictureBox>("pictureBoxcolorstyle").ImageLocation);
+            }
+        }
+
+        //有图案的房间之后选没有图案的, 预览为空
+        [Fact]
+        public void RoomWithoutPatternClearsThePreview()
+        {
+            using (Ui ui = new Ui())
+            {
+                Ui.Picture(Ui.App + "/product/jpg/木纹.jpg");
+                systeminfo sys = new Scense().getsysteminfo();
+                ColorStyle c = sys.getHoueStyle("默认样式").getColorStyle("卧室");
+                c.m_pic = "木纹";
+                c.set();
+                sys.save();
+                ui.Start();
+                ui.Tab(2);
+                ui.Select("treeViewcolorstyle", "卧室");
+                //等图案在后台读完
+                PictureBox preview = ui.Get<PictureBox>("pictureBoxcolorstyle");
+                for (int i = 0; i < 100 && (preview.Image == null || preview.Image == preview.InitialImage); i++)
+                {
+                    System.Threading.Thread.Sleep(50);
+                    Application.DoEvents();
+                }
+                Assert.Equal(8, preview.Image.Width);
+                ui.Select("treeViewcolorstyle", "客厅");
+                Assert.Null(preview.Image);
             }
         }
 

@@ -449,6 +449,7 @@ namespace ScenseBase
         {
             List<string> doorresources = new List<string>();
             string app = m_systemset.getscene().getAppPath();
+            treeViewdoor.AfterSelect += new TreeViewEventHandler(treeViewdoor_AfterSelect);
 
             if (Directory.Exists(app + "/product/dwg") == false)
                 return;
@@ -471,7 +472,6 @@ namespace ScenseBase
                 node.Text = name;
                 treeViewdoor.Nodes.Add(node);
             }
-            treeViewdoor.AfterSelect += new TreeViewEventHandler(treeViewdoor_AfterSelect);
         }
 
         //主题节点选择后门信息显示
@@ -734,6 +734,7 @@ namespace ScenseBase
             paneloutwallcolor.BackColor = w2.m_wallcolor;
             paneloutwalllinecolor.BackColor = w2.m_linecolor;
             //图案样式
+            treeViewcolorstyle.SelectedNode = null;
             treeViewcolorstyle.Nodes.Clear();
             Dictionary<string, ColorStyle> t_cs = h.getColorStyles();
             foreach (KeyValuePair<string, ColorStyle> d in t_cs)
@@ -816,6 +817,7 @@ namespace ScenseBase
             {
                 textBoxcolorstylepic.Text = "";
                 pictureBoxcolorstyle.ImageLocation = "";
+                pictureBoxcolorstyle.Image = null;
             }
         }
 
