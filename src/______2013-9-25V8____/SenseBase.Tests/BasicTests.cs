@@ -62,7 +62,7 @@ namespace ScenseBase.Tests
                 ui.Tab(3);
                 ui.Text("textBoxfloorheigth", "3000");
                 ui.Text("textBoxUrl", "http://127.0.0.1/plan/");
-                ui.Text("textBoxScenseSizewidth", "30000");
+                ui.Text("textBoxScenseSizewidth", "30000.5");
                 ui.Text("textBoxGridUint", "50");
                 Ui.AnswerColor(Color.Black);
                 ui.Click("panelbackColor");

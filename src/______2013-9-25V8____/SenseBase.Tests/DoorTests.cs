@@ -42,9 +42,15 @@ namespace ScenseBase.Tests
                 Assert.Equal(new[] { "木门", "铝窗" }, Ui.Texts(ui.Get<TreeView>("treeViewdoor").Nodes).OrderBy(n => n));
                 ui.Select("treeViewdoor", "木门");
                 Assert.Equal(new[] { "900", "120", "2100", "0" }, Sizes(ui));
-                //没有尺寸的门窗
+                //没有尺寸的门窗: 不留上一个的离地高度, 修改后有了尺寸
                 ui.Select("treeViewdoor", "铝窗");
-                Assert.Equal(new[] { "", "", "" }, Sizes(ui).Take(3));
+                Assert.Equal(new[] { "", "", "", "" }, Sizes(ui));
+                ui.Text("textBoxdoorwidth", "1200");
+                ui.Text("textBoxdoorthickness", "90");
+                ui.Text("textBoxdoorheight", "1500");
+                ui.Text("textBoxGroundHeigth", "900");
+                ui.Click("buttondoorset");
+                Assert.Equal(900, new Scense().getsysteminfo().getStructSize("铝窗").m_groundheigth);
             }
         }
 

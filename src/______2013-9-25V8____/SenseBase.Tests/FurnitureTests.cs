@@ -87,8 +87,13 @@ namespace ScenseBase.Tests
                 Assert.Equal(new[] { "三人沙发" }, Shown(ui));
                 ui.Select("treeViewModel", "家具/沙发/布艺沙发");
                 Assert.Equal(new[] { "三人沙发" }, Shown(ui));
+                PictureBox old = ui.Get<Panel>("panelModelimg").Controls.OfType<PictureBox>().Single();
+                Image image = old.Image;
                 ui.Select("treeViewModel", "灯具/吊灯");
                 Assert.Equal(new[] { "地图吊灯" }, Shown(ui));
+                //换分类后旧的图片和控件已释放
+                Assert.True(old.IsDisposed);
+                Assert.Throws<System.ArgumentException>(() => image.Width);
                 ui.Select("treeViewModel", "灯具");
                 Assert.Equal(new[] { "地图吊灯" }, Shown(ui));
             }

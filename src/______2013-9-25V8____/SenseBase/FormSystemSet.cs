@@ -220,7 +220,7 @@ namespace ScenseBase
             if (openFileDialog1.ShowDialog() == DialogResult.OK )
             {
                 string path = Path.GetFileName(openFileDialog1.FileName);
-                textBoxFileName.Text = path.Substring(0, path.LastIndexOf('.'));
+                textBoxFileName.Text = Path.GetFileNameWithoutExtension(path);
             }
 
         }
@@ -264,8 +264,9 @@ namespace ScenseBase
                                      sizestring);
                 showPictures();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK);
             }
         }
 
@@ -312,6 +313,13 @@ namespace ScenseBase
                 if (ds.Tables.Count > 0)
                 {
                     string t_filepath = Application.StartupPath + @"/product/xjpg/";
+                    //释放旧的图片和控件, 解除对图片文件的占用
+                    foreach (Control c in panelModelimg.Controls.Cast<Control>().ToList())
+                    {
+                        if (c is PictureBox && ((PictureBox)c).Image != null)
+                            ((PictureBox)c).Image.Dispose();
+                        c.Dispose();
+                    }
                     panelModelimg.Controls.Clear();
                     PictureBox t_pb = new PictureBox();
                     t_pb.Width = 80;
@@ -357,6 +365,7 @@ namespace ScenseBase
 
                         if (!File.Exists(imgFilePath))//文件不存在 则继续
                         {
+                            img.Dispose();
                             continue;
                         }
                         tags.Add(new KeyValuePair<string, string>("imgFilePath", imgFilePath));
@@ -484,6 +493,7 @@ namespace ScenseBase
                 textBoxdoorwidth.Text = "";
                 textBoxdoorthickness.Text = "";
                 textBoxdoorheight.Text = "";
+                textBoxGroundHeigth.Text = "";
             }
             else
             {
@@ -510,6 +520,13 @@ namespace ScenseBase
 
             systeminfo sys = m_systemset.getscene().getsysteminfo();
             BuildStruoct s = sys.getStructSize(treeViewdoor.SelectedNode.Text);
+            //还没有尺寸的门窗: 新建其尺寸
+            if (s == null)
+            {
+                s = new BuildStruoct();
+                s.m_name = treeViewdoor.SelectedNode.Text;
+                sys.AddBuildStruoct(s);
+            }
             s.m_witdth = float.Parse(textBoxdoorwidth.Text);
             s.m_heigth = float.Parse(textBoxdoorthickness.Text);
             s.m_length = float.Parse(textBoxdoorheight.Text);
@@ -1164,7 +1181,7 @@ namespace ScenseBase
             sys.m_Ftp = textBoxFtp.Text;
             sys.m_username = textBoxusername.Text;
             sys.m_password = textBoxpassword.Text;
-            sys.ScenseSize = new Size(int .Parse( textBoxScenseSizewidth.Text),int .Parse( textBoxScenseSizeheight.Text));
+            sys.ScenseSize = new Size((int)float.Parse( textBoxScenseSizewidth.Text),(int)float.Parse( textBoxScenseSizeheight.Text));
             sys.scale = float.Parse(textBoxscale.Text);
             sys.Grid.gridlinewith = float.Parse(textBoxgridlinewith.Text);
             sys.Grid.GridUint = float.Parse(textBoxGridUint.Text);
@@ -1264,8 +1281,9 @@ namespace ScenseBase
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK);
             }
         }
      }
