@@ -906,7 +906,7 @@ namespace ScenseBase
                 pictureBoxcolorstyle.ImageLocation = openFileDialog1.FileName;
 
                 string path = Path.GetFileName(openFileDialog1.FileName);
-                textBoxcolorstylepic.Text = path.Substring(0, path.LastIndexOf('.'));
+                textBoxcolorstylepic.Text = Path.GetFileNameWithoutExtension(path);
 
                 ColorStyle c = h.getColorStyle(treeViewcolorstyle.SelectedNode.Text);
                 c.m_pic = textBoxcolorstylepic.Text;
