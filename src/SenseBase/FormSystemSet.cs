@@ -6,12 +6,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-
 using CXMTDBSQL;
-
-using System.Resources;
-
-
 
 namespace ScenseBase
 {
@@ -219,8 +214,7 @@ namespace ScenseBase
             openFileDialog1.RestoreDirectory = false;
             if (openFileDialog1.ShowDialog() == DialogResult.OK )
             {
-                string path = Path.GetFileName(openFileDialog1.FileName);
-                textBoxFileName.Text = Path.GetFileNameWithoutExtension(path);
+                textBoxFileName.Text = Path.GetFileNameWithoutExtension(openFileDialog1.FileName);
             }
 
         }
@@ -290,8 +284,8 @@ namespace ScenseBase
                 string filelx = treeViewModel.SelectedNode.Text;
                 //查询
                 ConnAccess sqldata = new ConnAccess();
-                DataSet ds = sqldata.Query("select * from TableParts_View");
-                DataRow[] drs = ds.Tables[0].Select("PMTypeName='" + treeViewModel.SelectedNode.Text.Replace("'", "''") + "'");
+                DataSet ds;
+                DataRow[] drs;
                 if (treeViewModel.SelectedNode.Parent == null)
                 {
                     ds = sqldata.Query("select * from TableParts_View");
@@ -381,21 +375,20 @@ namespace ScenseBase
                         t_lbl.AutoSize = false;
                         t_lbl.Width = t_pb.Width;
                         t_lbl.Height = 15;
-                        Label lbl2 = t_lbl;
-                        lbl2.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-                        lbl2.Text = dr["PartsName"].ToString();
-                        lbl2.Width = t_pb.Width - 20;
+                        t_lbl.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+                        t_lbl.Text = dr["PartsName"].ToString();
+                        t_lbl.Width = t_pb.Width - 20;
                         if (count / everycount == 0)
                         {
                             t_pb.Location = new Point(5, count % everycount * imgheith);
-                            lbl2.Location = new Point(5, count % everycount * imgheith + t_pb.Height + 2);
+                            t_lbl.Location = new Point(5, count % everycount * imgheith + t_pb.Height + 2);
                         }
                         else
                         {
                             t_pb.Location = new Point(count / everycount * (t_pb.Width + 5) + 5, count % everycount * imgheith);
-                            lbl2.Location = new Point(count / everycount * (t_pb.Width + 5) + 5, count % everycount * imgheith + t_pb.Height + 2);
+                            t_lbl.Location = new Point(count / everycount * (t_pb.Width + 5) + 5, count % everycount * imgheith + t_pb.Height + 2);
                         }
-                        panelModelimg.Controls.Add(lbl2);
+                        panelModelimg.Controls.Add(t_lbl);
                         count++;
 
                         t_pb.MouseDown += new MouseEventHandler(pc_MouseDown);
@@ -431,7 +424,7 @@ namespace ScenseBase
                 textBoxmodelgao.Text = "";
                 if (tags.Count() < 5)
                     return;
-                string[] p = tags[1].Value.ToString().Split('*');
+                string[] p = tags[1].Value.Split('*');
                 if (p.Count() > 0)
                     textBoxmodelchang.Text = p[0];
                 if (p.Count() > 1)
@@ -444,12 +437,12 @@ namespace ScenseBase
                 catch
                 {
                 }
-                m_selectmodelId = tags[4].Value.ToString();
+                m_selectmodelId = tags[4].Value;
 
-                string path = Path.GetFileName(tags[0].Value.ToString());
+                string path = Path.GetFileName(tags[0].Value);
                 textBoxFileName.Text = path.Substring(0, path.LastIndexOf('.'));
                 
-                textBoxmodelname.Text = tags[2].Value.ToString();
+                textBoxmodelname.Text = tags[2].Value;
             }
         }
 
@@ -475,8 +468,8 @@ namespace ScenseBase
             {
                 TreeNode node = new TreeNode();
                 int last = doorresources[i].LastIndexOf(Path.DirectorySeparatorChar);
-                int lastlast = doorresources[i].LastIndexOf(".");
-                string name = doorresources[i].Substring(last + 1, lastlast - last - 1);
+                int lastdot = doorresources[i].LastIndexOf(".");
+                string name = doorresources[i].Substring(last + 1, lastdot - last - 1);
                 node.Name = name;
                 node.Text = name;
                 treeViewdoor.Nodes.Add(node);
@@ -624,18 +617,17 @@ namespace ScenseBase
                 return;
             
             systeminfo sys = m_systemset.getscene().getsysteminfo();
-            BuildStruoct s = sys.getStructSize(treeViewdoor.SelectedNode.Text);
 
-            string jpgPathto = m_systemset.getscene().getAppPath() + "/product/dwg/";
-            string jpgPathfrom = m_systemset.getscene().getAppPath() + "/product/back/";
-            if (Directory.Exists(jpgPathfrom) == false)
+            string dwgpath = m_systemset.getscene().getAppPath() + "/product/dwg/";
+            string backpath = m_systemset.getscene().getAppPath() + "/product/back/";
+            if (Directory.Exists(backpath) == false)
             {
-                Directory.CreateDirectory(jpgPathfrom);
+                Directory.CreateDirectory(backpath);
             }
-            File.Copy(jpgPathto + treeViewdoor.SelectedNode.Text + ".jpg", jpgPathfrom + treeViewdoor.SelectedNode.Text + ".jpg",true);
-            File.Copy(jpgPathto + treeViewdoor.SelectedNode.Text + ".dwg", jpgPathfrom + treeViewdoor.SelectedNode.Text + ".dwg",true);
-            File.Delete(jpgPathto + treeViewdoor.SelectedNode.Text + ".jpg");
-            File.Delete(jpgPathto + treeViewdoor.SelectedNode.Text + ".dwg");
+            File.Copy(dwgpath + treeViewdoor.SelectedNode.Text + ".jpg", backpath + treeViewdoor.SelectedNode.Text + ".jpg",true);
+            File.Copy(dwgpath + treeViewdoor.SelectedNode.Text + ".dwg", backpath + treeViewdoor.SelectedNode.Text + ".dwg",true);
+            File.Delete(dwgpath + treeViewdoor.SelectedNode.Text + ".jpg");
+            File.Delete(dwgpath + treeViewdoor.SelectedNode.Text + ".dwg");
 
             textBoxdoorwidth.Text = "";
             textBoxdoorthickness.Text = "";
@@ -905,8 +897,7 @@ namespace ScenseBase
             {
                 pictureBoxcolorstyle.ImageLocation = openFileDialog1.FileName;
 
-                string path = Path.GetFileName(openFileDialog1.FileName);
-                textBoxcolorstylepic.Text = Path.GetFileNameWithoutExtension(path);
+                textBoxcolorstylepic.Text = Path.GetFileNameWithoutExtension(openFileDialog1.FileName);
 
                 ColorStyle c = h.getColorStyle(treeViewcolorstyle.SelectedNode.Text);
                 c.m_pic = textBoxcolorstylepic.Text;
@@ -1252,10 +1243,7 @@ namespace ScenseBase
                     {
                         systeminfo sys = m_systemset.getscene().getsysteminfo();
                         HouseStyle h = sys.getHoueStyle(treeViewstyle.SelectedNode.Text);
-                        Dictionary<string, ColorStyle> t_cs = h.getColorStyles();
-
                         h.m_name = frmName.m_Nodename;
-                        t_cs = h.getColorStyles();
                         h.set();
                         sys.save();
                         treeViewstyle.SelectedNode.Text = frmName.m_Nodename;
