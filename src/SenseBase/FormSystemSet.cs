@@ -439,8 +439,7 @@ namespace ScenseBase
                 }
                 m_selectmodelId = tags[4].Value;
 
-                string path = Path.GetFileName(tags[0].Value);
-                textBoxFileName.Text = path.Substring(0, path.LastIndexOf('.'));
+                textBoxFileName.Text = Path.GetFileNameWithoutExtension(tags[0].Value);
                 
                 textBoxmodelname.Text = tags[2].Value;
             }
